@@ -1,0 +1,28 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class FristFreeCoins : MonoBehaviour
+{
+    public Button btnGetFreeCoins10000;
+    public Button btnCloseFreeCoin;
+    private void Awake()
+    { 
+        btnGetFreeCoins10000.onClick.AddListener(GetFree);
+        btnCloseFreeCoin.onClick.AddListener(() =>
+        {
+            GameObject.Destroy(this.gameObject);
+        });
+    }
+
+    private void GetFree()
+    {
+        AppManager.WatchVedio_Freecoins(() => {
+            // The 10000 coins are granted only after the video callback. Closing with the other
+            // button gives nothing.
+            Singleton<PlayerManager>.Instance.AddCoins(10000);
+            DispatcherBase<UIDispatcher, object, string>.Instance.
+                Dispatch("UpdateCoins");
+            GameObject.Destroy(this.gameObject);
+        });
+    }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Keyed by ushort with raw byte array payloads.
+/// </summary>
+public class SocketDispatcher : DispatcherBase<SocketDispatcher, byte[], ushort>
+{
+
+}
