@@ -85,10 +85,11 @@ public class GameCtrl : SystemCtrlBase<GameCtrl>, ISystemCtrl
     
     public void SetLevelInfoforView()
     {
-        // Only LevelMode shows prize and axe info; other modes leave the view as it is.
+        // Only a challenge level (TiaoZhan) shows prize and axe info; other modes leave the view as
+        // it is.
         switch(Singleton<MapManager>.Instance.currentMap.Mode)
         {
-            case GameMode.LevelMode:
+            case GameMode.TiaoZhan:
                 m_UIViewGame.SetLevelInfo(Singleton<MapManager>.Instance.currentMap.ScorePrize, Singleton<MapManager>.Instance.currentMap.AxeNum);
                 break;
         }

@@ -4,7 +4,7 @@ using PlayerPrefs = UitlPlayerPrefabs.PlayerPrefs;
 /// <summary>
 /// One buyable weapon. Its cost, value, equipped flag and lock flag are saved per id.
 /// </summary>
-public class Weapon {
+public partial class Weapon {
 	private const string CONST_VALUE = "CONST_VALUE";
 	private const string CONST_COSTCOINS = "CONST_COSTCOINS";
 	private const string CONST_COSTBANKNOTES = "CONST_COSTBANKNOTES";
