@@ -50,6 +50,7 @@ public class GameControl
                 control = new SingleTimeGameControl();
                 break;
             case GameMode.DuiZhanBout:
+            case GameMode.DuiZhanSprint:
                 control = new MultiBoutGameControl();
                 break;
         }

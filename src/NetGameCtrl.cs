@@ -35,6 +35,8 @@ public class NetGameCtrl : SystemCtrlBase<NetGameCtrl>, ISystemCtrl
             // The entry price is charged here unless the match was entered through a video.
             Singleton<PlayerManager>.Instance.GetCoins(la.price);
         }
+        // A video pays for this match only.
+        isAd = false;
         Singleton<MapManager>.Instance.tempMap.Award = la.Award;
         Singleton<MapManager>.Instance.tempMap.SceneID = la.sceneid;
         Singleton<MapManager>.Instance.tempMap.Mode = la.gameMode;

@@ -121,6 +121,8 @@ public class PlayerController : MonoBehaviour
         playAudioBreath = true;
         if (!AIContrl)
         {
+            // The zoom target follows fangda on each press, in a level as in a bout.
+            SetAiOrPlayer(false);
             SystemCtrlBase<GameCtrl>.Instance.SetZhunXin(true);
         }
     }

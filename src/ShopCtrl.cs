@@ -75,8 +75,9 @@ public class ShopCtrl : SystemCtrlBase<ShopCtrl>, ISystemCtrl
     }
     void AddCoins(object o)
     {
-        // This checks only that the view exists, not that it is visible.
-        if (m_UIViewShop)
+        // Acts only while the shop is shown, as MenuCtrl does, because MenuCtrl also hears
+        // "WatchVideo_AddCoins".
+        if (m_UIViewShop && m_UIViewShop.gameObject.activeSelf)
         {
 
                 //播放視頻

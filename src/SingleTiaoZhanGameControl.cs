@@ -98,9 +98,10 @@ public class SingleTiaoZhanGameControl : GameControl
             }
         }
 
-        // Runs whether or not the level was won. The flag is cleared on whatever currentMap refers
-        // to after NextMap returns true.
-        if (Singleton<MapManager>.Instance.NextMap())
+        Singleton<PlayerManager>.Instance.AddCoins(coins);
+
+        // Only a win moves on and unlocks the next level, so Retry plays this one again.
+        if (win && Singleton<MapManager>.Instance.NextMap())
         {
             Singleton<MapManager>.Instance.currentMap.Locked = false;
         }

@@ -450,9 +450,10 @@ public class UIViewGame : UIBase
         switch (go.name)
         {
             case "btnWuFeng":
-                // Using the no-wind power-up also removes the displayed vane.
+                // Using the no-wind power-up also removes the displayed vane; with none in stock
+                // nothing changes.
                 Dispatch("UsedWuFeng", null);
-                if (currentWinGO)
+                if (currentWinGO && GamePlay.Instance.wufeng)
                 {
                     Destroy(currentWinGO);
                 }

@@ -245,10 +245,11 @@ public class UIViewMenu : UIBase
 
     void OnbtnBackClick()
     {
-        // Back only leaves the duel panel; from the sprint or central panel it does nothing.
-        if (Bout.gameObject.activeSelf)
+        // Back leaves the duel or the sprint panel; from the central panel it does nothing.
+        if (Bout.gameObject.activeSelf || Sprint.gameObject.activeSelf)
         {
             Bout.gameObject.SetActive(false);
+            Sprint.gameObject.SetActive(false);
             Central.gameObject.SetActive(true);
         }
     }

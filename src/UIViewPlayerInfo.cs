@@ -124,12 +124,14 @@ public class UIViewPlayerInfo : UIBase
     }
     private void OnbtnOpenChangeClick()
     {
+        IconId = Singleton<PlayerManager>.Instance.PlayerIconId;
         Info.SetActive(false);
         Change.SetActive(true);
     }
 
     /// <summary>
-    /// IconId stays 0 until an avatar is clicked, so confirming without a pick sends icon 0.
+    /// IconId starts from the player's icon when the change page opens, so confirming without a
+    /// pick keeps it.
     /// </summary>
     private void OnbtnSureClick()
     {

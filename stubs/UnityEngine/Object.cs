@@ -106,6 +106,14 @@ namespace UnityEngine
             return null;
         }
 
+        public T[] GetComponents<T>() where T : class
+        {
+            List<T> list = new List<T>();
+            foreach (Component c in components)
+                if (!c.destroyed && c is T t) list.Add(t);
+            return list.ToArray();
+        }
+
         public T[] GetComponentsInChildren<T>(bool includeInactive) where T : class
         {
             List<T> list = new List<T>();
