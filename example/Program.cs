@@ -34,7 +34,6 @@ static class Program
             Engine.RegisterScene("Play" + id, Scenes.BuildPlay);
         SceneManager.LoadScene("Menu");
         Frame();
-        Frame();
         string line;
         while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
         {
@@ -44,11 +43,16 @@ static class Program
         PlayerPrefs.Save();
     }
 
+    /// <summary>
+    /// Runs one frame; after a scene load one more, so that the new scene has started.
+    /// </summary>
     static void Frame()
     {
         Engine.Step();
         string now = SceneManager.GetActiveScene().name;
-        if (now != scene) Console.WriteLine("scene: " + (scene = now));
+        if (now == scene) return;
+        Console.WriteLine("scene: " + (scene = now));
+        Engine.Step();
     }
 
     static void Run(string[] cmd)
