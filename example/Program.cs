@@ -22,6 +22,7 @@ static class Program
 {
     static string scene = "";
     static bool dragging;
+    static Vector2 pressed;
 
     static void Main(string[] args)
     {
@@ -100,11 +101,12 @@ static class Program
         foreach (MonoBehaviour mb in Engine.ActiveObjects().SelectMany(go => go.GetComponents<MonoBehaviour>()).Where(c => c.enabled).ToArray())
         {
             if (kind == "down" && mb is IPointerDownHandler down) down.OnPointerDown(data);
-            if (kind == "drag" && !dragging && mb is IBeginDragHandler begin) begin.OnBeginDrag(data);
+            if (kind == "drag" && !dragging && mb is IBeginDragHandler begin) begin.OnBeginDrag(new PointerEventData { position = pressed });
             if (kind == "drag" && mb is IDragHandler drag) drag.OnDrag(data);
             if (kind == "up" && mb is IPointerUpHandler up) up.OnPointerUp(data);
             if (kind == "up" && dragging && mb is IEndDragHandler end) end.OnEndDrag(data);
         }
+        if (kind == "down") pressed = data.position;
         dragging = kind == "drag";
     }
 
