@@ -20,7 +20,7 @@ using UnityEngine.UI;
 
 static class Program
 {
-    static string scene = "";
+    static int scene;
     static bool dragging;
     static Vector2 pressed;
 
@@ -50,9 +50,10 @@ static class Program
     static void Frame()
     {
         Engine.Step();
-        string now = SceneManager.GetActiveScene().name;
-        if (now == scene) return;
-        Console.WriteLine("scene: " + (scene = now));
+        Scene now = SceneManager.GetActiveScene();
+        if (now.handle == scene) return;
+        scene = now.handle;
+        Console.WriteLine("scene: " + now.name);
         Engine.Step();
     }
 
@@ -96,9 +97,16 @@ static class Program
         return Engine.ActiveObjects().Where(go => go.name == name).Select(go => go.GetComponent<T>()).Where(c => c != null && c.enabled);
     }
 
+    /// <summary>
+    /// The pointer reaches the handlers drawn above the topmost full-screen panel, if any, as a
+    /// full-screen Image catches it in Unity.
+    /// </summary>
     static void Pointer(string kind, PointerEventData data)
     {
-        foreach (MonoBehaviour mb in Engine.ActiveObjects().SelectMany(go => go.GetComponents<MonoBehaviour>()).Where(c => c.enabled).ToArray())
+        List<GameObject> drawn = Engine.ActiveObjects().ToList();
+        int top = drawn.FindLastIndex(go => go.GetComponent<Image>() != null && go.transform is RectTransform rect
+            && rect.sizeDelta.x >= Screen.width && rect.sizeDelta.y >= Screen.height);
+        foreach (MonoBehaviour mb in drawn.Skip(Math.Max(top, 0)).SelectMany(go => go.GetComponents<MonoBehaviour>()).Where(c => c.enabled).ToArray())
         {
             if (kind == "down" && mb is IPointerDownHandler down) down.OnPointerDown(data);
             if (kind == "drag" && !dragging && mb is IBeginDragHandler begin) begin.OnBeginDrag(new PointerEventData { position = pressed });

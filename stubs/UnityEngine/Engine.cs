@@ -30,6 +30,7 @@ namespace UnityEngine
         static bool loading;
         static string pendingScene;
         internal static string activeScene = "";
+        internal static int sceneHandle;
 
         public static void RegisterScene(string name, Action builder) { sceneBuilders[name] = builder; }
         public static void RegisterResource(string path, Object asset) { resources[path] = asset; }
@@ -113,6 +114,7 @@ namespace UnityEngine
                     if (!root.keep) DestroyNow(root);
                 prefabs.Clear();
                 activeScene = name;
+                sceneHandle++;
                 loading = true;
                 try { sceneBuilders[name](); }
                 finally { loading = false; }
@@ -380,6 +382,11 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; internal set; }
+
+        /// <summary>
+        /// Different for each load, even of the same scene.
+        /// </summary>
+        public int handle { get; internal set; }
     }
 
     public static class SceneManager
@@ -389,6 +396,6 @@ namespace UnityEngine.SceneManagement
         /// and the named scene is built.
         /// </summary>
         public static void LoadScene(string sceneName) { Engine.LoadScene(sceneName); }
-        public static Scene GetActiveScene() { return new Scene { name = Engine.activeScene }; }
+        public static Scene GetActiveScene() { return new Scene { name = Engine.activeScene, handle = Engine.sceneHandle }; }
     }
 }
