@@ -87,6 +87,50 @@ public class PlayJobTests
         Assert.Equal("5500", Host.Value(s, "Map/txtCoins"));
     }
 
+    /// <summary>
+    /// With no wind, an aim a few pixels of joystick to the right lands in an outer ring.
+    /// </summary>
+    static Host AimedThrow(int right)
+    {
+        Host game = Level(null, "click btnShop", "click btnShopItem3", "click btnBack");
+        game.Do("click btnWuFeng", Throw, "drag " + (240 + right) + " 400", Aimed, "up " + (240 + right) + " 400", "wait 1.2");
+        return game;
+    }
+
+    [Theory]
+    [InlineData(0, 8)]
+    [InlineData(2, 5)]
+    [InlineData(4, 3)]
+    public void AHitScoresTheRingItLandsIn(int right, int score)
+    {
+        using var game = AimedThrow(right);
+        string s = game.Show();
+        Assert.Contains("sound: Sound_Points_" + score, s);
+        Assert.Equal(score.ToString(), Host.Value(s, "txtOnceScore"));
+        Assert.Equal(score + "/6", Host.Value(s, "txtCurrentScore"));
+    }
+
+    [Theory]
+    [InlineData(4, "Stars1", 100)]
+    [InlineData(2, "Stars2", 200)]
+    public void TheResultGivesTheStarsAndPrizeOfTheTierReached(int right, string stars, int prize)
+    {
+        using var game = AimedThrow(right);
+        game.Do("wait 2.5");
+        for (int i = 0; i < 2; i++)
+        {
+            ThrowOff(game);
+            game.Do("wait 2.5");
+        }
+        game.Do("wait 1.5");
+        string s = game.Show();
+        Assert.Contains("imgGetScore <" + stars + ">", s);
+        Assert.Equal(prize.ToString(), Host.Value(s, "Single/txtCoins"));
+        Assert.Contains("[btnNext]", s);
+        game.Do("click btnMenu");
+        Assert.Equal((4800 + prize).ToString(), Host.Value(game.Show(), "Map/txtCoins"));
+    }
+
     [Fact]
     public void PowerUpsInStockRemoveTheWindAndZoomAndAreSpentOnce()
     {
