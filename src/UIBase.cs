@@ -12,8 +12,7 @@ public class UIBase : MonoBehaviour
     {
         foreach (Button btn in GetComponentsInChildren<Button>(true))
         {
-            Button button = btn;
-            button.onClick.AddListener(() => OnBtnClick(button.gameObject));
+            btn.onClick.AddListener(() => OnBtnClick(btn.gameObject));
         }
         OnAwake();
     }
