@@ -161,11 +161,16 @@ public class MenuJobTests
         Assert.Null(Host.Value(s, "txtFreeCoinsTimer"));
     }
 
+    /// <summary>
+    /// Shop bundles that bring a new profile's 5000 coins down to 800.
+    /// </summary>
+    static readonly string[] SpendTo800 = { "click btnShop", "click btnShopItem5", "click btnShopItem5", "click btnShopItem5", "click btnShopItem5", "click btnShopItem4", "click btnShopItem4", "click btnBack" };
+
     [Fact]
     public void UnderAThousandCoinsTheBoutPanelOffersTenThousandOnceAndCoinsUnlockTiersThreeAndFour()
     {
         using var game = new Host();
-        game.Do("click btnShop", "click btnShopItem5", "click btnShopItem5", "click btnShopItem5", "click btnShopItem5", "click btnShopItem4", "click btnShopItem4", "click btnBack");
+        game.Do(SpendTo800);
         game.Do("click btnBout");
         string s = game.Show();
         Assert.Equal("800", Host.Value(s, "Menu/txtCoins"));
@@ -189,7 +194,7 @@ public class MenuJobTests
 
         // Closing the offer pays nothing, and it is not offered again.
         using var other = new Host();
-        other.Do("click btnShop", "click btnShopItem5", "click btnShopItem5", "click btnShopItem5", "click btnShopItem5", "click btnShopItem4", "click btnShopItem4", "click btnBack");
+        other.Do(SpendTo800);
         other.Do("click btnBout", "click btnCloseFreeCoin", "click btnBack", "click btnBout");
         s = other.Show();
         Assert.Equal("800", Host.Value(s, "Menu/txtCoins"));

@@ -14,7 +14,6 @@ namespace UnityEngine
     {
         readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
         public void SetColor(string propertyName, Color color) { colors[propertyName] = color; }
-        public Color GetColor(string propertyName) { return colors.TryGetValue(propertyName, out Color c) ? c : Color.white; }
     }
 
     public class Renderer : Component
@@ -27,7 +26,6 @@ namespace UnityEngine
         public Material material
         {
             get { return m_Material ?? (m_Material = new Material { name = gameObject.name + " (Instance)" }); }
-            set { m_Material = value; }
         }
     }
 
@@ -75,7 +73,6 @@ namespace UnityEngine
     {
         public Collider collider { get; internal set; }
         public Vector3 point { get; internal set; }
-        public float distance { get; internal set; }
     }
 
     public static class Physics
@@ -105,7 +102,7 @@ namespace UnityEngine
                     continue;
                 if (near < 0 || near > maxDistance || near >= best) continue;
                 best = near;
-                hitInfo = new RaycastHit { collider = box, point = origin + dir * near, distance = near };
+                hitInfo = new RaycastHit { collider = box, point = origin + dir * near };
             }
             return best != float.MaxValue;
         }

@@ -20,8 +20,6 @@ namespace UnityEngine
         }
 
         public Transform root { get { return m_Parent == null ? this : m_Parent.root; } }
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
 
         /// <summary>
         /// Keeps the world position, rotation and scale, as Unity does.
