@@ -62,7 +62,7 @@ public class MultiBoutGameControl : GameControl
             // the turn about 2.5 seconds later, and the turn scores 0.
             if (timer < 0)
             {
-                timer = 15;
+                timer = 20;
                 startTimer = false;
                 m_GamePlay.m_Player.NotShoot();
                 GamePlay.Instance.StartCoroutine(GamePlay.Instance.ShanSuo(null));

@@ -228,7 +228,9 @@ public class PlayerController : MonoBehaviour
         gameObject.SetActive(true);
         m_Animation.Play("daiji");
 
-        // Fresh lists drop the smoothing history so the next aim starts from rest.
+        // Fresh lists and angles drop the aim history so the next aim starts from rest.
+        rotationX = 0;
+        rotationY = 0;
         rotArrayX = new List<float>();
         rotArrayY = new List<float>();
         rotAverageX = 0;

@@ -30,7 +30,7 @@ public class SpecialCameraPoint : MonoBehaviour
     public void OnStart()
     {
         enabled = true;
-        moveTimer = Random.Range(1, 2);
+        moveTimer = Random.Range(1f, 2f);
     }
     public void OnEnd()
     {

@@ -17,10 +17,6 @@ public partial class Weapon {
 	public int id{ get; private set;}
 	private int value;
 	private int costCoins;
-	/// <summary>
-	/// Never loaded in the constructor, so it reads 0 until it is set in this session, even if a
-	/// value was saved earlier.
-	/// </summary>
 	private int costBanknotes;
 	private bool equiped;
 	private bool locked;
@@ -33,6 +29,7 @@ public partial class Weapon {
 		this.id = id;
 		this.speed = speed;
 		costCoins = PlayerPrefs.GetInt (CONST_COSTCOINS + id, coinsNum);
+		costBanknotes = PlayerPrefs.GetInt (CONST_COSTBANKNOTES + id, 0);
 		value = PlayerPrefs.GetInt (CONST_VALUE + id, 20);
 		equiped=PlayerPrefs.GetBool (CONST_EQUIP+id,false);
 		locked=PlayerPrefs.GetBool (id+CONST_ISLOCKED,true);

@@ -40,14 +40,15 @@ public class PlayJobTests
         s = game.Show();
         Assert.DoesNotContain("sound: Sound_Throw_Fuzi", s);
         Assert.Equal("0/3", Host.Value(s, "AxeNum"));
-        game.Do(Throw, Aimed, Release, "wait 1.2");
+        Assert.Equal("MISS", Host.Value(ThrowOff(game), "txtOnceScore"));
+        game.Do("wait 2.5", Throw, Aimed, Release, "wait 1.2");
         s = game.Show();
         Assert.Contains("sound: Sound_Throw_Fuzi", s);
-        Assert.Equal("1/3", Host.Value(s, "AxeNum"));
+        Assert.Equal("2/3", Host.Value(s, "AxeNum"));
         int score = int.Parse(Host.Value(s, "txtOnceScore"));
         Assert.Contains("sound: Sound_Points_" + score, s);
         Assert.Equal(score + "/6", Host.Value(s, "txtCurrentScore"));
-        Assert.True(score >= 6, "a straight throw in a light wind hits the centre rings");
+        Assert.True(score >= 6, "a straight throw after a miss starts from rest and hits the centre rings in a light wind");
         game.Do("wait 4");
         s = game.Show();
         Assert.Equal("Your Score " + score, Host.Value(s, "txtScore"));
