@@ -53,7 +53,7 @@ public class FreeVideoCoins : MonoBehaviour
         txtFreeCoinsTimer.gameObject.SetActive(true);
         btnFreeCoins.gameObject.SetActive(false);
         imgFreeCoins.gameObject.SetActive(true);
-        DispatcherBase<UIDispatcher, object, string>.Instance.Dispatch("UpdateCoins");
+        DispatcherBase<UIDispatcher, object, string>.Instance.Dispatch(ConstDefine.UpdateCoins);
     }
 
     private void GetFree()
@@ -63,7 +63,7 @@ public class FreeVideoCoins : MonoBehaviour
         AppManager.WatchVedio_Freecoins(() =>
         {
             Singleton<PlayerManager>.Instance.AddCoins(500);
-            DispatcherBase<UIDispatcher, object, string>.Instance.Dispatch("UpdateCoins");
+            DispatcherBase<UIDispatcher, object, string>.Instance.Dispatch(ConstDefine.UpdateCoins);
             Destroy(gameObject);
         });
     }

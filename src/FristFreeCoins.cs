@@ -21,7 +21,7 @@ public class FristFreeCoins : MonoBehaviour
             // button gives nothing.
             Singleton<PlayerManager>.Instance.AddCoins(10000);
             DispatcherBase<UIDispatcher, object, string>.Instance.
-                Dispatch("UpdateCoins");
+                Dispatch(ConstDefine.UpdateCoins);
             GameObject.Destroy(this.gameObject);
         });
     }

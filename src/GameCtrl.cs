@@ -10,8 +10,8 @@ public class GameCtrl : SystemCtrlBase<GameCtrl>, ISystemCtrl
 
     public GameCtrl()
     {
-        this.AddEventListener("UsedWuFeng", UsedWuFeng);
-        this.AddEventListener("UsedFangDa",UsedFangDa);
+        this.AddEventListener(ConstDefine.UsedWuFeng, UsedWuFeng);
+        this.AddEventListener(ConstDefine.UsedFangDa,UsedFangDa);
     }
 
     public void SetView(UIViewGame view)
@@ -29,8 +29,8 @@ public class GameCtrl : SystemCtrlBase<GameCtrl>, ISystemCtrl
     public override void Dispose()
     {
         base.Dispose();
-        this.RemoveEventListener("UsedWuFeng", UsedWuFeng);
-        this.RemoveEventListener("UsedFangDa", UsedFangDa);
+        this.RemoveEventListener(ConstDefine.UsedWuFeng, UsedWuFeng);
+        this.RemoveEventListener(ConstDefine.UsedFangDa, UsedFangDa);
     }
 
     public void Hide()

@@ -9,8 +9,8 @@ public class InfoCtrl : SystemCtrlBase<InfoCtrl>, ISystemCtrl
 
     public InfoCtrl()
     {
-        this.AddEventListener("ChangeIconName", ChangeIconAndName);
-        this.AddEventListener("UpdateIconName", UpdateIconName);
+        this.AddEventListener(ConstDefine.ChangeIconName, ChangeIconAndName);
+        this.AddEventListener(ConstDefine.UpdateIconName, UpdateIconName);
     }
     public void SetView(UIViewPlayerInfo view)
     {
@@ -22,8 +22,8 @@ public class InfoCtrl : SystemCtrlBase<InfoCtrl>, ISystemCtrl
     public override void Dispose()
     {
         base.Dispose();
-        this.RemoveEventListener("ChangeIconName", ChangeIconAndName);
-        this.RemoveEventListener("UpdateIconName", UpdateIconName);
+        this.RemoveEventListener(ConstDefine.ChangeIconName, ChangeIconAndName);
+        this.RemoveEventListener(ConstDefine.UpdateIconName, UpdateIconName);
     }
 
     
@@ -64,7 +64,7 @@ public class InfoCtrl : SystemCtrlBase<InfoCtrl>, ISystemCtrl
         Singleton<PlayerManager>.Instance.PlayerName = change.playerName;
         // Broadcasting lets every screen listening for "UpdateIconName" refresh, including this
         // one, the map and the menu.
-        DispatcherBase<UIDispatcher, object, string>.Instance.Dispatch("UpdateIconName");
+        DispatcherBase<UIDispatcher, object, string>.Instance.Dispatch(ConstDefine.UpdateIconName);
     }
 
     void UpdateIconName(object o)

@@ -10,10 +10,10 @@ public class MapCtrl : SystemCtrlBase<MapCtrl>, ISystemCtrl
 
     public MapCtrl()
     {
-        this.AddEventListener("OpenWeapon", OpenWeapon);
-        this.AddEventListener("OpenMenu", OpenMenu);
-        this.AddEventListener("LoadGameScene", LoadGameScene);
-        this.AddEventListener("UpdateIconName", UpdateIconName);
+        this.AddEventListener(ConstDefine.OpenWeapon, OpenWeapon);
+        this.AddEventListener(ConstDefine.OpenMenu, OpenMenu);
+        this.AddEventListener(ConstDefine.LoadGameScene, LoadGameScene);
+        this.AddEventListener(ConstDefine.UpdateIconName, UpdateIconName);
     }
 
     public void SetView(UIViewMap view)
@@ -29,10 +29,10 @@ public class MapCtrl : SystemCtrlBase<MapCtrl>, ISystemCtrl
     public override void Dispose()
     {
         base.Dispose();
-        this.RemoveEventListener("OpenWeapon", OpenWeapon);
-        this.RemoveEventListener("OpenMenu", OpenMenu);
-        this.RemoveEventListener("LoadGameScene", LoadGameScene);
-        this.RemoveEventListener("UpdateIconName", UpdateIconName);
+        this.RemoveEventListener(ConstDefine.OpenWeapon, OpenWeapon);
+        this.RemoveEventListener(ConstDefine.OpenMenu, OpenMenu);
+        this.RemoveEventListener(ConstDefine.LoadGameScene, LoadGameScene);
+        this.RemoveEventListener(ConstDefine.UpdateIconName, UpdateIconName);
     }
 
     

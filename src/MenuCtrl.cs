@@ -10,13 +10,13 @@ public class MenuCtrl : SystemCtrlBase<MenuCtrl>, ISystemCtrl
 
     public MenuCtrl()
     {
-        this.AddEventListener("UpdateCoins", UpdateCoinsAndBanknotes);
-        this.AddEventListener("OpenMap", OpenMap);
-        this.AddEventListener("OpenWeapon", OpenWeapon);
-        this.AddEventListener("OpenBout", OpenBountOrSprint);
-        this.AddEventListener("UpdateIconName", UpdateIconName);
-        this.AddEventListener("WatchVideo_AddCoins", AddCoins);
-        this.AddEventListener("WatchVideo_PlayGame", WatchVideoPlayGame);
+        this.AddEventListener(ConstDefine.UpdateCoins, UpdateCoinsAndBanknotes);
+        this.AddEventListener(ConstDefine.OpenMap, OpenMap);
+        this.AddEventListener(ConstDefine.OpenWeapon, OpenWeapon);
+        this.AddEventListener(ConstDefine.OpenBout, OpenBountOrSprint);
+        this.AddEventListener(ConstDefine.UpdateIconName, UpdateIconName);
+        this.AddEventListener(ConstDefine.WatchVideo_AddCoins, AddCoins);
+        this.AddEventListener(ConstDefine.WatchVideo_PlayGame, WatchVideoPlayGame);
     }
 
 
@@ -32,13 +32,13 @@ public class MenuCtrl : SystemCtrlBase<MenuCtrl>, ISystemCtrl
     public override void Dispose()
     {
         base.Dispose();
-        this.RemoveEventListener("UpdateCoins", UpdateCoinsAndBanknotes);
-        this.RemoveEventListener("OpenMap", OpenMap);
-        this.RemoveEventListener("OpenWeapon", OpenWeapon);
-        this.RemoveEventListener("OpenBout", OpenBountOrSprint);
-        this.RemoveEventListener("UpdateIconName", UpdateIconName);
-        this.RemoveEventListener("WatchVideo_AddCoins", AddCoins);
-        this.RemoveEventListener("WatchVideo_PlayGame", WatchVideoPlayGame);
+        this.RemoveEventListener(ConstDefine.UpdateCoins, UpdateCoinsAndBanknotes);
+        this.RemoveEventListener(ConstDefine.OpenMap, OpenMap);
+        this.RemoveEventListener(ConstDefine.OpenWeapon, OpenWeapon);
+        this.RemoveEventListener(ConstDefine.OpenBout, OpenBountOrSprint);
+        this.RemoveEventListener(ConstDefine.UpdateIconName, UpdateIconName);
+        this.RemoveEventListener(ConstDefine.WatchVideo_AddCoins, AddCoins);
+        this.RemoveEventListener(ConstDefine.WatchVideo_PlayGame, WatchVideoPlayGame);
     }
     public void OpenView(UIType type, Transform parent)
     {
@@ -81,7 +81,7 @@ public class MenuCtrl : SystemCtrlBase<MenuCtrl>, ISystemCtrl
                 // Coins are granted only inside the video callback; "UpdateCoins" then refreshes
                 // every coin display.
                 Singleton<PlayerManager>.Instance.AddCoins((int)o);
-                DispatcherBase<UIDispatcher, object, string>.Instance.Dispatch("UpdateCoins");
+                DispatcherBase<UIDispatcher, object, string>.Instance.Dispatch(ConstDefine.UpdateCoins);
             });
         }
     }

@@ -157,7 +157,7 @@ public class MultiBoutGameControl : GameControl
         }
 
         SystemCtrlBase<NetGameCtrl>.Instance.NetWinOrLose(wlp);
-        DispatcherBase<UIDispatcher, object, string>.Instance.Dispatch("GameOver", overArges);
+        DispatcherBase<UIDispatcher, object, string>.Instance.Dispatch(ConstDefine.GameOver, overArges);
     }
 
     private void AIShowTime()

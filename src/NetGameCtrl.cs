@@ -15,12 +15,12 @@ public class NetGameCtrl : SystemCtrlBase<NetGameCtrl>, ISystemCtrl
     public bool isAd;
     public NetGameCtrl()
     {
-        this.AddEventListener("NetLoadGameScene", NetLoadScene);
+        this.AddEventListener(ConstDefine.NetLoadGameScene, NetLoadScene);
     }
     public override void Dispose()
     {
         base.Dispose();
-        this.RemoveEventListener("NetLoadGameScene", NetLoadScene);
+        this.RemoveEventListener(ConstDefine.NetLoadGameScene, NetLoadScene);
     }
 
     public void SetView(UIViewNetGame view)

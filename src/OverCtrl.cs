@@ -9,7 +9,7 @@ public class OverCtrl : SystemCtrlBase<OverCtrl>, ISystemCtrl
 
     public OverCtrl()
     {
-        this.AddEventListener("GameOver", ShowOverView);
+        this.AddEventListener(ConstDefine.GameOver, ShowOverView);
     }
 
     public void SetView(UIViewOver view)
@@ -23,7 +23,7 @@ public class OverCtrl : SystemCtrlBase<OverCtrl>, ISystemCtrl
     public override void Dispose()
     {
         base.Dispose();
-        this.RemoveEventListener("GameOver", ShowOverView);
+        this.RemoveEventListener(ConstDefine.GameOver, ShowOverView);
     }
     public void OpenView(UIType type, Transform parent)
     {

@@ -9,9 +9,9 @@ public class ShopCtrl : SystemCtrlBase<ShopCtrl>, ISystemCtrl
 
     public ShopCtrl()
     {
-        this.AddEventListener("UpdateCoins", UpdateCoinsAndBanknotes);
-        this.AddEventListener("WatchVideo_AddCoins", AddCoins);
-        this.AddEventListener("BuyItem", BuyItem);
+        this.AddEventListener(ConstDefine.UpdateCoins, UpdateCoinsAndBanknotes);
+        this.AddEventListener(ConstDefine.WatchVideo_AddCoins, AddCoins);
+        this.AddEventListener(ConstDefine.BuyItem, BuyItem);
     }
 
     public void SetView(UIViewShop view)
@@ -24,9 +24,9 @@ public class ShopCtrl : SystemCtrlBase<ShopCtrl>, ISystemCtrl
     public override void Dispose()
     {
         base.Dispose();
-        this.RemoveEventListener("UpdateCoins", UpdateCoinsAndBanknotes);
-        this.RemoveEventListener("WatchVideo_AddCoins", AddCoins);
-        this.RemoveEventListener("BuyItem", BuyItem);
+        this.RemoveEventListener(ConstDefine.UpdateCoins, UpdateCoinsAndBanknotes);
+        this.RemoveEventListener(ConstDefine.WatchVideo_AddCoins, AddCoins);
+        this.RemoveEventListener(ConstDefine.BuyItem, BuyItem);
     }
     public void OpenView(UIType type, Transform parent)
     {
@@ -66,7 +66,7 @@ public class ShopCtrl : SystemCtrlBase<ShopCtrl>, ISystemCtrl
                     break;
             }
             // Dispatching refreshes coins on both the shop and the menu.
-            DispatcherBase<UIDispatcher, object, string>.Instance.Dispatch("UpdateCoins");
+            DispatcherBase<UIDispatcher, object, string>.Instance.Dispatch(ConstDefine.UpdateCoins);
         }
         else
         {
@@ -85,7 +85,7 @@ public class ShopCtrl : SystemCtrlBase<ShopCtrl>, ISystemCtrl
                     // The payload must be a boxed int, and coins are granted only after the video
                     // completes.
                     Singleton<PlayerManager>.Instance.AddCoins((int)o);
-                    DispatcherBase<UIDispatcher, object, string>.Instance.Dispatch("UpdateCoins");
+                    DispatcherBase<UIDispatcher, object, string>.Instance.Dispatch(ConstDefine.UpdateCoins);
                 });
         
 

@@ -115,7 +115,7 @@ public class SingleTiaoZhanGameControl : GameControl
             }
         }
 
-        DispatcherBase<UIDispatcher, object, string>.Instance.Dispatch("GameOver", overArges);
+        DispatcherBase<UIDispatcher, object, string>.Instance.Dispatch(ConstDefine.GameOver, overArges);
 
     }
 }

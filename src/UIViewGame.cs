@@ -452,14 +452,14 @@ public class UIViewGame : UIBase
             case "btnWuFeng":
                 // Using the no-wind power-up also removes the displayed vane; with none in stock
                 // nothing changes.
-                Dispatch("UsedWuFeng", null);
+                Dispatch(ConstDefine.UsedWuFeng, null);
                 if (currentWinGO && GamePlay.Instance.wufeng)
                 {
                     Destroy(currentWinGO);
                 }
                 break;
             case "btnFangDa":
-                Dispatch("UsedFangDa", null);
+                Dispatch(ConstDefine.UsedFangDa, null);
                 break;
             case "btnBack":
                 ShowOrHideLeave(true);

@@ -42,7 +42,7 @@ public class UIViewMap : UIBase
                 OnbtnCloseHintClick();
                 break;
             case "btnPlayGame":
-                Dispatch("LoadGameScene", null);
+                Dispatch(ConstDefine.LoadGameScene, null);
                 break;
             case "btnBack":
                 OnbtnBackClick();
@@ -78,12 +78,12 @@ public class UIViewMap : UIBase
 
     void OnbtnBackClick()
     {
-        DispatcherBase<UIDispatcher, object, string>.Instance.Dispatch("OpenMenu");
+        DispatcherBase<UIDispatcher, object, string>.Instance.Dispatch(ConstDefine.OpenMenu);
     }
 
     void OnbtnWeaponClick()
     {
-        DispatcherBase<UIDispatcher, object, string>.Instance.Dispatch("OpenWeapon");
+        DispatcherBase<UIDispatcher, object, string>.Instance.Dispatch(ConstDefine.OpenWeapon);
     }
 
 

@@ -77,7 +77,7 @@ public class UIViewMenu : UIBase
                 OpbtnMapClick();
                 break;
             case "btnWeapon":
-                Dispatch("OpenWeapon", null);
+                Dispatch(ConstDefine.OpenWeapon, null);
                 break;
             case "btnFree":
                 OnbtnFreeClick();
@@ -86,7 +86,7 @@ public class UIViewMenu : UIBase
                 OnbtnFreeClick();
                 break;
             case "btnMiniGame":
-                Dispatch("OpenMiniGame", null);
+                Dispatch(ConstDefine.OpenMiniGame, null);
                 break;
             case "btnFreePlay":
                 OnbtnFreePlayClick();
@@ -101,7 +101,7 @@ public class UIViewMenu : UIBase
                 OnbtnOpenInfoClick();
                 break;
             case "btnVideoCoins":
-                Dispatch("WatchVideo_AddCoins", 500);
+                Dispatch(ConstDefine.WatchVideo_AddCoins, 500);
                 break;
 			case "btnShop":
 				Close ();
@@ -190,7 +190,7 @@ public class UIViewMenu : UIBase
 
     private void OpbtnMapClick()
     {
-        Dispatch("OpenMap", null);
+        Dispatch(ConstDefine.OpenMap, null);
     }
 
     private void UpdateOnline()
@@ -240,7 +240,7 @@ public class UIViewMenu : UIBase
 
     void OnbtnFreePlayClick()
     {
-        Dispatch("WatchVideo_PlayGame", new LoadArges { gameMode = GameMode.DuiZhanBout, price = 1000, sceneid = 0, dis = 30 });
+        Dispatch(ConstDefine.WatchVideo_PlayGame, new LoadArges { gameMode = GameMode.DuiZhanBout, price = 1000, sceneid = 0, dis = 30 });
     }
 
     void OnbtnBackClick()
@@ -268,19 +268,19 @@ public class UIViewMenu : UIBase
         switch (go.name)
         {
             case "btn0":
-                Dispatch("OpenBout", new LoadArges { gameMode = GameMode.DuiZhanBout, price = 500, sceneid = 0, dis = 30 });
+                Dispatch(ConstDefine.OpenBout, new LoadArges { gameMode = GameMode.DuiZhanBout, price = 500, sceneid = 0, dis = 30 });
                 break;
             case "btn1":
-                Dispatch("OpenBout", new LoadArges { gameMode = GameMode.DuiZhanBout, price = 1000, sceneid = 1, dis = 50 });
+                Dispatch(ConstDefine.OpenBout, new LoadArges { gameMode = GameMode.DuiZhanBout, price = 1000, sceneid = 1, dis = 50 });
                 break;
             case "btn2":
-                Dispatch("OpenBout", new LoadArges { gameMode = GameMode.DuiZhanBout, price = 1500, sceneid = 2, dis = 70 });
+                Dispatch(ConstDefine.OpenBout, new LoadArges { gameMode = GameMode.DuiZhanBout, price = 1500, sceneid = 2, dis = 70 });
                 break;
             case "btn3":
-                Dispatch("OpenBout", new LoadArges { gameMode = GameMode.DuiZhanBout, price = 2000, sceneid = 3, dis = 80 });
+                Dispatch(ConstDefine.OpenBout, new LoadArges { gameMode = GameMode.DuiZhanBout, price = 2000, sceneid = 3, dis = 80 });
                 break;
             case "btn4":
-                Dispatch("OpenBout", new LoadArges { gameMode = GameMode.DuiZhanBout, price = 2500, sceneid = 4, dis = 100 });
+                Dispatch(ConstDefine.OpenBout, new LoadArges { gameMode = GameMode.DuiZhanBout, price = 2500, sceneid = 4, dis = 100 });
                 break;
         }
     }
@@ -293,19 +293,19 @@ public class UIViewMenu : UIBase
         switch (go.name)
         {
             case "btn0":
-                Dispatch("OpenBout", new LoadArges { gameMode = GameMode.DuiZhanSprint, price = 1000, sceneid = 0 });
+                Dispatch(ConstDefine.OpenBout, new LoadArges { gameMode = GameMode.DuiZhanSprint, price = 1000, sceneid = 0 });
                 break;
             case "btn1":
-                Dispatch("OpenBout", new LoadArges { gameMode = GameMode.DuiZhanSprint, price = 2000, sceneid = 1 });
+                Dispatch(ConstDefine.OpenBout, new LoadArges { gameMode = GameMode.DuiZhanSprint, price = 2000, sceneid = 1 });
                 break;
             case "btn2":
-                Dispatch("OpenBout", new LoadArges { gameMode = GameMode.DuiZhanSprint, price = 3000, sceneid = 2 });
+                Dispatch(ConstDefine.OpenBout, new LoadArges { gameMode = GameMode.DuiZhanSprint, price = 3000, sceneid = 2 });
                 break;
             case "btn3":
-                Dispatch("OpenBout", new LoadArges { gameMode = GameMode.DuiZhanSprint, price = 4000, sceneid = 3 });
+                Dispatch(ConstDefine.OpenBout, new LoadArges { gameMode = GameMode.DuiZhanSprint, price = 4000, sceneid = 3 });
                 break;
             case "btn4":
-                Dispatch("OpenBout", new LoadArges { gameMode = GameMode.DuiZhanSprint, price = 5000, sceneid = 4 });
+                Dispatch(ConstDefine.OpenBout, new LoadArges { gameMode = GameMode.DuiZhanSprint, price = 5000, sceneid = 4 });
                 break;
         }
     }

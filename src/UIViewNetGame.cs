@@ -207,7 +207,7 @@ public class UIViewNetGame : UIBase
                             // Setting showImg stops this branch, so the scene load is dispatched
                             // only once.
                             showImg = true;
-                            Dispatch("NetLoadGameScene", null);
+                            Dispatch(ConstDefine.NetLoadGameScene, null);
                         }
                         else if (waitTimer > 0.8f && playAudio)
                         {

@@ -140,7 +140,7 @@ public class UIViewPlayerInfo : UIBase
             iconid = IconId,
             playerName = newName
         };
-        Dispatch("ChangeIconName", changeArge);
+        Dispatch(ConstDefine.ChangeIconName, changeArge);
     }
 }
 public class ChangeArge

@@ -32,7 +32,7 @@ public class UIViewShop : UIBase
             case "btnShopItem0":
                 // Bundles for item 0 and item 1 are priced the same: 1 for 200, 3 for 500, 5 for
                 // 800.
-                Dispatch("BuyItem", new ItemArges()
+                Dispatch(ConstDefine.BuyItem, new ItemArges()
                 {
                     itemId = 0,
                     price = 200,
@@ -40,7 +40,7 @@ public class UIViewShop : UIBase
                 });
                 break;
             case "btnShopItem1":
-                Dispatch("BuyItem", new ItemArges()
+                Dispatch(ConstDefine.BuyItem, new ItemArges()
                 {
                     itemId = 0,
                     price = 500,
@@ -49,7 +49,7 @@ public class UIViewShop : UIBase
 
                 break;
             case "btnShopItem2":
-                Dispatch("BuyItem", new ItemArges()
+                Dispatch(ConstDefine.BuyItem, new ItemArges()
                 {
                     itemId = 0,
                     price = 800,
@@ -58,7 +58,7 @@ public class UIViewShop : UIBase
 
                 break;
             case "btnShopItem3":
-                Dispatch("BuyItem", new ItemArges()
+                Dispatch(ConstDefine.BuyItem, new ItemArges()
                 {
                     itemId = 1,
                     price = 200,
@@ -67,7 +67,7 @@ public class UIViewShop : UIBase
 
                 break;
             case "btnShopItem4":
-                Dispatch("BuyItem", new ItemArges()
+                Dispatch(ConstDefine.BuyItem, new ItemArges()
                 {
                     itemId = 1,
                     price = 500,
@@ -76,7 +76,7 @@ public class UIViewShop : UIBase
 
                 break;
             case "btnShopItem5":
-                Dispatch("BuyItem", new ItemArges()
+                Dispatch(ConstDefine.BuyItem, new ItemArges()
                 {
                     itemId = 1,
                     price = 800,
@@ -123,6 +123,6 @@ public class UIViewShop : UIBase
     private void OnbtnVideoCoinsClick()
     {
         // The 500-coin reward amount is sent as the event data.
-        Dispatch("WatchVideo_AddCoins", 500);
+        Dispatch(ConstDefine.WatchVideo_AddCoins, 500);
     }
 }

@@ -144,10 +144,10 @@ public class UIViewWeapon : UIBase {
             case "btnBuyWeapon":
                 // Buy and equip act on the last weapon shown; before any weapon is shown this id
                 // is zero.
-                Dispatch("BuyWeapon", selectedWeaponId);
+                Dispatch(ConstDefine.BuyWeapon, selectedWeaponId);
                 break;
             case "btnEquipWeapon":
-                Dispatch("EquipWeapon", selectedWeaponId);
+                Dispatch(ConstDefine.EquipWeapon, selectedWeaponId);
                 break;
             case "btnFutou":
                 OnBtnFutouClick();

@@ -13,10 +13,10 @@ public class WeaponCtrl : SystemCtrlBase<WeaponCtrl>, ISystemCtrl
     public WeaponCtrl()
     {
         //优化后添加订阅事件
-        AddEventListener("UpdateCoins", UpdateCoinsAndBanknotes);
-        AddEventListener("BuyWeapon", OnBtnBuyWeaponClick);
-        AddEventListener("EquipWeapon", OnBtnEquipWeaponClick);
-        AddEventListener("UpdateIconName", UpdateIconName);
+        AddEventListener(ConstDefine.UpdateCoins, UpdateCoinsAndBanknotes);
+        AddEventListener(ConstDefine.BuyWeapon, OnBtnBuyWeaponClick);
+        AddEventListener(ConstDefine.EquipWeapon, OnBtnEquipWeaponClick);
+        AddEventListener(ConstDefine.UpdateIconName, UpdateIconName);
     }
 
 
@@ -35,10 +35,10 @@ public class WeaponCtrl : SystemCtrlBase<WeaponCtrl>, ISystemCtrl
         // longer receives these events.
         base.Dispose();
         //优化后取消订阅事件
-        RemoveEventListener("UpdateCoins", UpdateCoinsAndBanknotes);
-        RemoveEventListener("BuyWeapon", OnBtnBuyWeaponClick);
-        RemoveEventListener("EquipWeapon", OnBtnEquipWeaponClick);
-        RemoveEventListener("UpdateIconName", UpdateIconName);
+        RemoveEventListener(ConstDefine.UpdateCoins, UpdateCoinsAndBanknotes);
+        RemoveEventListener(ConstDefine.BuyWeapon, OnBtnBuyWeaponClick);
+        RemoveEventListener(ConstDefine.EquipWeapon, OnBtnEquipWeaponClick);
+        RemoveEventListener(ConstDefine.UpdateIconName, UpdateIconName);
     }
 
     //初始化列表
