@@ -21,7 +21,7 @@ public class AxeMove : MonoBehaviour
         // each other off.
         audio = gameObject.AddComponent<AudioSource>();
 
-        PlayAiduo("Sound_Throw_Fuzi");
+        PlayAiduo(MusicName.Sound_Throw_Fuzi);
     }
 
     void Update()
@@ -53,7 +53,7 @@ public class AxeMove : MonoBehaviour
             Destroy(lizi);
         // The hit guard lets only the first Target or Ground contact stick the axe and report to
         // GamePlay.
-        if (hitObj.CompareTag("Target") && !hit)
+        if (hitObj.CompareTag(Tag.Target) && !hit)
         {
             // Reparenting makes the stuck axe follow the target's parent from then on.
             transform.parent = hitObj.transform.parent;
@@ -65,9 +65,9 @@ public class AxeMove : MonoBehaviour
             hit = true;
             Renderer mat = hitObj.GetComponent<MeshRenderer>();
             GamePlay.Instance.OnHit(hitPoint, hitObj.name, mat.material);
-            PlayAiduo("Sound_Hit_Wood");
+            PlayAiduo(MusicName.Sound_Hit_Wood);
         }
-        else if (hitObj.CompareTag("Ground") && !hit)
+        else if (hitObj.CompareTag(Tag.Ground) && !hit)
         {
             transform.parent = hitObj.transform.parent;
             transform.position = hitPoint;
@@ -78,7 +78,7 @@ public class AxeMove : MonoBehaviour
             GamePlay.Instance.OnHit(hitPoint, hitObj.name, null);
 
         }
-        else if (hitObj.CompareTag("Breath") && !hit&&notHit)
+        else if (hitObj.CompareTag(Tag.Breath) && !hit&&notHit)
         {
             notHit = false;
             GamePlay.Instance.OnHitNull();

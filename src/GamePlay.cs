@@ -181,25 +181,25 @@ public class GamePlay : MonoBehaviour
         switch (hitObjName)
         {
             case "1":
-                score = 1; SoundManager.Instance.PlayAudio("Sound_Points_1");
+                score = 1; SoundManager.Instance.PlayAudio(MusicName.Sound_Points_1);
                 break;
             case "2":
-                score = 2; SoundManager.Instance.PlayAudio("Sound_Points_2");
+                score = 2; SoundManager.Instance.PlayAudio(MusicName.Sound_Points_2);
                 break;
             case "3":
-                score = 3; SoundManager.Instance.PlayAudio("Sound_Points_3");
+                score = 3; SoundManager.Instance.PlayAudio(MusicName.Sound_Points_3);
                 break;
             case "4":
-                score = 4; SoundManager.Instance.PlayAudio("Sound_Points_4");
+                score = 4; SoundManager.Instance.PlayAudio(MusicName.Sound_Points_4);
                 break;
             case "5":
-                score = 5; SoundManager.Instance.PlayAudio("Sound_Points_5");
+                score = 5; SoundManager.Instance.PlayAudio(MusicName.Sound_Points_5);
                 break;
             case "8":
-                score = 8; SoundManager.Instance.PlayAudio("Sound_Points_8");
+                score = 8; SoundManager.Instance.PlayAudio(MusicName.Sound_Points_8);
                 break;
             default:
-                score = -1; SoundManager.Instance.PlayAudio("Sound_MissShoot");
+                score = -1; SoundManager.Instance.PlayAudio(MusicName.Sound_MissShoot);
                 break;
         }
 

@@ -41,7 +41,7 @@ public class MultiBoutGameControl : GameControl
         currentAi = Global.Instance.playerId != 0;
         playerBlue = Global.Instance.playerId == 0;
         TouchMove.Instance.SetNotControl(SystemCtrlBase<GameCtrl>.Instance.NotCanControl);
-        SoundManager.Instance.PlayAudio("Sound_Set1");
+        SoundManager.Instance.PlayAudio(MusicName.Sound_Set1);
         if (currentAi)
         {
             AIShowTime();

@@ -96,7 +96,7 @@ public class PlayerController : MonoBehaviour
             if (timer > 1 && !AIContrl &&  playAudioBreath)
             {
                 playAudioBreath = false;
-                SoundManager.Instance.PlayAudio("Sound_Breath");
+                SoundManager.Instance.PlayAudio(MusicName.Sound_Breath);
             }
 
 

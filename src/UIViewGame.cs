@@ -287,10 +287,10 @@ public class UIViewGame : UIBase
             switch (huihe)
             {
                 case 0:
-                    PlayAudio("Sound_Set2", 2);
+                    PlayAudio(MusicName.Sound_Set2, 2);
                     break;
                 case 1:
-                    PlayAudio("Sound_Set3", 2);
+                    PlayAudio(MusicName.Sound_Set3, 2);
                     break;
                 default:
                     break;
@@ -361,7 +361,7 @@ public class UIViewGame : UIBase
                 DelayMove(jb0.transform, 0.4f, endPosP0, 0.8f);
                 DelayMove(jb1.transform, 0.4f, endPosP1, 0.8f);
             }
-            PlayAudio("Sound_SettleRoundScore",0);
+            PlayAudio(MusicName.Sound_SettleRoundScore,0);
         }
 
         showHuiheTimer = 0;

@@ -35,7 +35,7 @@ public class UIViewMap : UIBase
     protected override void OnBtnClick(GameObject go)
     {
         base.OnBtnClick(go);
-        PlayAudio("Sound_Button", 0);
+        PlayAudio(MusicName.Sound_Button, 0);
         switch (go.name)
         {
             case "btnCloseHint":

@@ -64,7 +64,7 @@ public class UIViewMenu : UIBase
     protected override void OnBtnClick(GameObject go)
     {
         base.OnBtnClick(go);
-        PlayAudio("Sound_Button", 0);
+        PlayAudio(MusicName.Sound_Button, 0);
         switch (go.name)
         {
             case "btnBout":

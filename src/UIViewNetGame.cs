@@ -50,7 +50,7 @@ public class UIViewNetGame : UIBase
     protected override void OnBtnClick(GameObject go)
     {
         base.OnBtnClick(go);
-        PlayAudio("Sound_Button", 0);
+        PlayAudio(MusicName.Sound_Button, 0);
         switch (go.name)
         {
             case "btnBack":
@@ -212,7 +212,7 @@ public class UIViewNetGame : UIBase
                         else if (waitTimer > 0.8f && playAudio)
                         {
                             playAudio = false;
-                            PlayAudio("Sound_PVPStart", 0);
+                            PlayAudio(MusicName.Sound_PVPStart, 0);
                         }
                     }
                 }

@@ -77,7 +77,7 @@ public class UIViewOver : UIBase
     protected override void OnBtnClick(GameObject go)
     {
         base.OnBtnClick(go);
-        PlayAudio("Sound_Button", 0);
+        PlayAudio(MusicName.Sound_Button, 0);
         switch (go.name)
         {
             case "btnMenu":
@@ -107,14 +107,14 @@ public class UIViewOver : UIBase
                 {
                     case 0:
                         imgBiaoti.sprite = win;
-                        PlayAudio("SoundResult_Win_Human", 0);
+                        PlayAudio(MusicName.SoundResult_Win_Human, 0);
                         break;
                     case 1:
                         imgBiaoti.sprite = dogfall;
                         break;
                     case 2:
                         imgBiaoti.sprite = lose;
-                        PlayAudio("SoundResult_Lose_Human", 0);
+                        PlayAudio(MusicName.SoundResult_Lose_Human, 0);
                         break;
                 }
                 imgBiaoti.gameObject.SetActive(true);
@@ -171,14 +171,14 @@ public class UIViewOver : UIBase
                     imgSucc.sprite = win;
                     btnNext.gameObject.SetActive(true);
                     btnRetry.gameObject.SetActive(false);
-                    PlayAudio("Sound_GWin", 0);
+                    PlayAudio(MusicName.Sound_GWin, 0);
                 }
                 else
                 {
                     imgSucc.sprite = lose;
                     btnRetry.gameObject.SetActive(true);
                     btnNext.gameObject.SetActive(false);
-                    PlayAudio("Sound_GLose", 0);
+                    PlayAudio(MusicName.Sound_GLose, 0);
                 }
                 break;
         }

@@ -133,7 +133,7 @@ public class UIViewWeapon : UIBase {
     protected override void OnBtnClick(GameObject go)
     {
         base.OnBtnClick(go);
-        PlayAudio("Sound_Button",0);
+        PlayAudio(MusicName.Sound_Button,0);
         // Buttons are routed by GameObject name, so renaming a button in the scene silently stops
         // its handler.
         switch (go.name)
