@@ -56,5 +56,5 @@ public class WeaponArges
     public bool equiped;
     public int price;
     public int Power;
-    public WeaponStatus weaponStatu;
+    public WeaponStatus weaponStatus;
 }

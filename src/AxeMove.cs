@@ -21,7 +21,7 @@ public class AxeMove : MonoBehaviour
         // each other off.
         audio = gameObject.AddComponent<AudioSource>();
 
-        PlayAiduo(MusicName.Sound_Throw_Fuzi);
+        PlayAudio(MusicName.Sound_Throw_Fuzi);
     }
 
     void Update()
@@ -65,7 +65,7 @@ public class AxeMove : MonoBehaviour
             hit = true;
             Renderer mat = hitObj.GetComponent<MeshRenderer>();
             GamePlay.Instance.OnHit(hitPoint, hitObj.name, mat.material);
-            PlayAiduo(MusicName.Sound_Hit_Wood);
+            PlayAudio(MusicName.Sound_Hit_Wood);
         }
         else if (hitObj.CompareTag(Tag.Ground) && !hit)
         {
@@ -109,7 +109,7 @@ public class AxeMove : MonoBehaviour
             this.strength = strength;
         }
     }
-    void PlayAiduo(string audioName)
+    void PlayAudio(string audioName)
     {
         AudioClip clip = Singleton<ResManager>.Instance.LoadPrefab("Audio/" + audioName) as AudioClip;
         audio.clip = clip;

@@ -94,13 +94,13 @@ public class GameCtrl : SystemCtrlBase<GameCtrl>, ISystemCtrl
                 break;
         }
     }
-    public void ShowScore(int currentScore, int addscore,int curretnAxe, int axeNum)
+    public void ShowScore(int currentScore, int addscore,int currentAxe, int axeNum)
     {
-        m_UIViewGame.ShowScore(currentScore, addscore, curretnAxe, axeNum);
+        m_UIViewGame.ShowScore(currentScore, addscore, currentAxe, axeNum);
     }
-    public void InitLevelInfo(int currentScore, int curretnAxe,int axeNum)
+    public void InitLevelInfo(int currentScore, int currentAxe,int axeNum)
     {
-        m_UIViewGame.InitLevelInfo(currentScore,curretnAxe, axeNum);
+        m_UIViewGame.InitLevelInfo(currentScore,currentAxe, axeNum);
     }
     public void SetMultiInfo()
     {
@@ -154,15 +154,15 @@ public class GameCtrl : SystemCtrlBase<GameCtrl>, ISystemCtrl
             TouchMove.Instance.SetControl(true);
         }
     }
-    public void ShowBox(bool isBule, string axenum,string name, Sprite icon)
+    public void ShowBox(bool isBlue, string axenum,string name, Sprite icon)
     {
-        m_UIViewGame.ShowBox(isBule, axenum,name, icon);
+        m_UIViewGame.ShowBox(isBlue, axenum,name, icon);
     }
     public void StartUpdateTimer()
     {
         m_UIViewGame.StartUpdateTimer();
     }
-    public void UpdateImgTimer(float f) { m_UIViewGame.UpdateimgTime(f); }
+    public void UpdateImgTimer(float f) { m_UIViewGame.UpdateImgTimer(f); }
     public void StopUpdateTimer()
     {
         m_UIViewGame.StopUpdateTimer();

@@ -4,7 +4,7 @@ using DG.Tweening;
 
 public static class GameObjectUtil
 {
-    public static T GetOrCreatComponent<T>(this GameObject obj) where T : MonoBehaviour
+    public static T GetOrCreateComponent<T>(this GameObject obj) where T : MonoBehaviour
     {
         // Reuses an existing component and adds one only when it is absent.
         T res = obj.GetComponent<T>();

@@ -73,7 +73,7 @@ public class Map{
 		}
 	}
 
-	public int Socre{ 
+	public int Score{ 
 		get{
 			return score;
 		} 

@@ -13,7 +13,7 @@ public class MenuCtrl : SystemCtrlBase<MenuCtrl>, ISystemCtrl
         this.AddEventListener(ConstDefine.UpdateCoins, UpdateCoinsAndBanknotes);
         this.AddEventListener(ConstDefine.OpenMap, OpenMap);
         this.AddEventListener(ConstDefine.OpenWeapon, OpenWeapon);
-        this.AddEventListener(ConstDefine.OpenBout, OpenBountOrSprint);
+        this.AddEventListener(ConstDefine.OpenBout, OpenBoutOrSprint);
         this.AddEventListener(ConstDefine.UpdateIconName, UpdateIconName);
         this.AddEventListener(ConstDefine.WatchVideo_AddCoins, AddCoins);
         this.AddEventListener(ConstDefine.WatchVideo_PlayGame, WatchVideoPlayGame);
@@ -35,7 +35,7 @@ public class MenuCtrl : SystemCtrlBase<MenuCtrl>, ISystemCtrl
         this.RemoveEventListener(ConstDefine.UpdateCoins, UpdateCoinsAndBanknotes);
         this.RemoveEventListener(ConstDefine.OpenMap, OpenMap);
         this.RemoveEventListener(ConstDefine.OpenWeapon, OpenWeapon);
-        this.RemoveEventListener(ConstDefine.OpenBout, OpenBountOrSprint);
+        this.RemoveEventListener(ConstDefine.OpenBout, OpenBoutOrSprint);
         this.RemoveEventListener(ConstDefine.UpdateIconName, UpdateIconName);
         this.RemoveEventListener(ConstDefine.WatchVideo_AddCoins, AddCoins);
         this.RemoveEventListener(ConstDefine.WatchVideo_PlayGame, WatchVideoPlayGame);
@@ -111,7 +111,7 @@ public class MenuCtrl : SystemCtrlBase<MenuCtrl>, ISystemCtrl
             UIViewLogOn.Instance.OpenWeaponView();
         }
     }
-    void OpenBountOrSprint(object o)
+    void OpenBoutOrSprint(object o)
     {
         LoadArges la = o as LoadArges;
         // Scene 0 has no lock check. For scenes 1 to 4, a locked bout returns without any

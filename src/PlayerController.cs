@@ -47,7 +47,7 @@ public class PlayerController : MonoBehaviour
 
     private float timer = 0;
 
-    private bool AIContrl;
+    private bool aiControl;
 
     public bool show;
     #endregion
@@ -65,7 +65,7 @@ public class PlayerController : MonoBehaviour
     /// </summary>
     public void SetAiOrPlayer(bool ai)
     {
-        AIContrl = ai;
+        aiControl = ai;
         if (!ai)
         {
             if (GamePlay.Instance.fangda)
@@ -93,7 +93,7 @@ public class PlayerController : MonoBehaviour
             timer += Time.deltaTime;
 
             // Breath plays once per press, only for the player, after one second of holding.
-            if (timer > 1 && !AIContrl &&  playAudioBreath)
+            if (timer > 1 && !aiControl &&  playAudioBreath)
             {
                 playAudioBreath = false;
                 SoundManager.Instance.PlayAudio(MusicName.Sound_Breath);
@@ -119,7 +119,7 @@ public class PlayerController : MonoBehaviour
         timer = 0;
         m_Animation.CrossFade("juqi");
         playAudioBreath = true;
-        if (!AIContrl)
+        if (!aiControl)
         {
             // The zoom target follows fangda on each press, in a level as in a bout.
             SetAiOrPlayer(false);

@@ -58,7 +58,7 @@ public class SingleTiaoZhanGameControl : GameControl
             win = false;
         }
         // Stored before NextMap is called below.
-        Singleton<MapManager>.Instance.currentMap.Socre = currentScore;
+        Singleton<MapManager>.Instance.currentMap.Score = currentScore;
 
         int coins;
         // Checked from the top threshold down so only the highest reached pays: 500, 200, 100 or 0

@@ -42,7 +42,7 @@ public class SingletonMono<T> : MonoBehaviour where T : MonoBehaviour
             {
                 GameObject obj = new GameObject(typeof(T).Name);
                 DontDestroyOnLoad(obj);
-                instance = obj.GetOrCreatComponent<T>();
+                instance = obj.GetOrCreateComponent<T>();
             }
 
             return instance;

@@ -114,7 +114,7 @@ public class UIViewGame : UIBase
             }
         }
 
-        if (boxShoing)
+        if (boxShowing)
         {
             showBoxTimer += Time.deltaTime;
             if (showBoxTimer > 2)
@@ -201,11 +201,11 @@ public class UIViewGame : UIBase
     /// 初始化单人游戏数据
     /// </summary>
     /// <param name="currentScore"></param>
-    /// <param name="curretnAxe"></param>
+    /// <param name="currentAxe"></param>
     /// <param name="axeNum"></param>
-    public void InitLevelInfo(int currentScore, int curretnAxe, int axeNum)
+    public void InitLevelInfo(int currentScore, int currentAxe, int axeNum)
     {
-        AxeNum.text = curretnAxe + @"/" + axeNum;
+        AxeNum.text = currentAxe + @"/" + axeNum;
         // The current score always shows 0 here whatever currentScore is passed.
         txtCurrentScore.text = 0 + @"/" + max;
     }
@@ -373,13 +373,13 @@ public class UIViewGame : UIBase
     /// <summary>
     /// 显示风向气泡
     /// </summary>
-    /// <param name="isBule"></param>
+    /// <param name="isBlue"></param>
     /// <param name="axenum"></param>
     /// <param name="name"></param>
     /// <param name="icon"></param>
-    public void ShowBox(bool isBule, string axenum, string name, Sprite icon)
+    public void ShowBox(bool isBlue, string axenum, string name, Sprite icon)
     {
-        boxShoing = true;
+        boxShowing = true;
         box.gameObject.SetActive(true);
         txtNum.text = axenum;
         this.icon.sprite = icon;
@@ -388,7 +388,7 @@ public class UIViewGame : UIBase
 
     public void HideBox()
     {
-        boxShoing = false;
+        boxShowing = false;
         showBoxTimer = 0;
         box.gameObject.SetActive(false);
         if (BoxHide != null)
@@ -404,7 +404,7 @@ public class UIViewGame : UIBase
         imgTimer.gameObject.SetActive(true);
     }
 
-    public void UpdateimgTime(float f)
+    public void UpdateImgTimer(float f)
     {
         imgTimer.fillAmount = f;
     }
@@ -556,7 +556,7 @@ public class UIViewGame : UIBase
 
     public Sprite blue;
 
-    private bool boxShoing;
+    private bool boxShowing;
     private float showBoxTimer;
 
     #endregion

@@ -26,18 +26,18 @@ public class UIViewLogOn : MonoBehaviour
         float designHeight = 854f;
 
         float screenResolutionWidth = 0;
-        float screenResolutionHeigh = 0;
+        float screenResolutionHeight = 0;
 
         float matching = 0;
 
         screenResolutionWidth = UnityEngine.Screen.width;
-        screenResolutionHeigh = UnityEngine.Screen.height;
+        screenResolutionHeight = UnityEngine.Screen.height;
 
 
         // The design aspect ratio is 480/854 ≈ 0.562. A narrower screen, such as 1080x2340 ≈
         // 0.462, matches width (0). Others match height (1).
         float designscr = designWidth / designHeight;
-        float scr = screenResolutionWidth / screenResolutionHeigh;
+        float scr = screenResolutionWidth / screenResolutionHeight;
         if (scr < designscr)
         {
             matching = designscr / scr;

@@ -49,12 +49,12 @@ public class UIViewMenu : UIBase
         // per-iteration in C# 5 and later, so each button gets its own object.
         foreach (var go in SelecetedBountModel)
         {
-            go.AddComponent<Button>().onClick.AddListener(() => OnSelestedBountMode(go));
+            go.AddComponent<Button>().onClick.AddListener(() => OnSelectedBoutMode(go));
         }
 
         foreach (var go in SelecetedSprintModel)
         {
-            go.AddComponent<Button>().onClick.AddListener(() => OnSelestedSprintMode(go));
+            go.AddComponent<Button>().onClick.AddListener(() => OnSelectedSprintMode(go));
         }
 
         btnLast.gameObject.SetActive(false);
@@ -74,7 +74,7 @@ public class UIViewMenu : UIBase
                 OnbtnSprintClick();
                 break;
             case "btnMap":
-                OpbtnMapClick();
+                OnbtnMapClick();
                 break;
             case "btnWeapon":
                 Dispatch(ConstDefine.OpenWeapon, null);
@@ -188,7 +188,7 @@ public class UIViewMenu : UIBase
         SelectedFreeGame.Next();
     }
 
-    private void OpbtnMapClick()
+    private void OnbtnMapClick()
     {
         Dispatch(ConstDefine.OpenMap, null);
     }
@@ -263,7 +263,7 @@ public class UIViewMenu : UIBase
     /// The button names btn0 to btn4 map to duel tiers with rising price, scene id and distance; an
     /// unknown name dispatches nothing.
     /// </summary>
-    void OnSelestedBountMode(GameObject go)
+    void OnSelectedBoutMode(GameObject go)
     {
         switch (go.name)
         {
@@ -288,7 +288,7 @@ public class UIViewMenu : UIBase
     /// <summary>
     /// Sprint tiers set no distance, so dis keeps its default value.
     /// </summary>
-    void OnSelestedSprintMode(GameObject go)
+    void OnSelectedSprintMode(GameObject go)
     {
         switch (go.name)
         {

@@ -317,10 +317,10 @@ public class UIViewNetGame : UIBase
     /// Spawns one coin and tweens it over 0.5 seconds; with hide set it is only deactivated on
     /// arrival, not destroyed.
     /// </summary>
-    private void CreateOnceSpawnCoins(Transform parent, Vector3 sapwnPos, Vector3 movetoPos, bool hide = false)
+    private void CreateOnceSpawnCoins(Transform parent, Vector3 spawnPos, Vector3 movetoPos, bool hide = false)
     {
         var go = Instantiate(coins, parent);
-        go.transform.SetPositionAndRotation(sapwnPos, Quaternion.identity);
+        go.transform.SetPositionAndRotation(spawnPos, Quaternion.identity);
         go.transform.DOMove(movetoPos, .5f).OnComplete(() =>
         {
             if (hide)

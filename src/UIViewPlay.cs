@@ -21,18 +21,18 @@ public class UIViewPlay : MonoBehaviour
         float designHeight = 854f;
 
         float screenResolutionWidth = 0;
-        float screenResolutionHeigh = 0;
+        float screenResolutionHeight = 0;
 
         float matching = 0;
 
         screenResolutionWidth = UnityEngine.Screen.width;
-        screenResolutionHeigh = UnityEngine.Screen.height;
+        screenResolutionHeight = UnityEngine.Screen.height;
 
 
         // This uses the same width/height matching rule as the log-on screen. Screens narrower
         // than 480/854 match width.
         float designscr = designWidth / designHeight;
-        float scr = screenResolutionWidth / screenResolutionHeigh;
+        float scr = screenResolutionWidth / screenResolutionHeight;
         if (scr < designscr)
         {
             matching = designscr / scr;

@@ -111,7 +111,7 @@ public class UIViewWeapon : UIBase {
         imgSelectedBg.transform.localPosition = Vector3.zero;
 
         // A status outside these three leaves buy, equip and the equipped mark all hidden.
-        switch (arges.weaponStatu  )
+        switch (arges.weaponStatus)
         {
             case WeaponStatus.WeaponLoced:
                 btnBuyWeapon.gameObject.SetActive(true);

@@ -9,7 +9,7 @@ public partial class Weapon
     /// <summary>
     /// 武器状态
     /// </summary>
-    public WeaponStatus WeaponStatu {
+    public WeaponStatus WeaponStatus {
         get {
             // Locked wins over Equiped, so a weapon that is both reports WeaponLoced.
             if (Locked)

@@ -72,7 +72,7 @@ public class WeaponCtrl : SystemCtrlBase<WeaponCtrl>, ISystemCtrl
             locked = WeaponManager.Instance.CurrentWeapon.Locked,
             price = WeaponManager.Instance.CurrentWeapon.Price,
             weaponId = WeaponManager.Instance.CurrentWeapon.Id,
-            weaponStatu = WeaponManager.Instance.CurrentWeapon.WeaponStatu,
+            weaponStatus = WeaponManager.Instance.CurrentWeapon.WeaponStatus,
             Power= WeaponManager.Instance.CurrentWeapon.Power
         };
         // The detail panel first shows the current weapon before any row is clicked.
@@ -89,7 +89,7 @@ public class WeaponCtrl : SystemCtrlBase<WeaponCtrl>, ISystemCtrl
             locked = WeaponManager.Instance.weaponList[id].Locked,
             price = WeaponManager.Instance.weaponList[id].Price,
             weaponId = WeaponManager.Instance.weaponList[id].Id,
-            weaponStatu = WeaponManager.Instance.weaponList[id].WeaponStatu,
+            weaponStatus = WeaponManager.Instance.weaponList[id].WeaponStatus,
             Power = WeaponManager.Instance.weaponList[id].Power
         };
         m_UIViewWeapon.OnShowWeaponInfo(weapon);

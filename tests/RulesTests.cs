@@ -36,13 +36,13 @@ public class MapTests
         var map = new Map(7, 0, 7, GameMode.TiaoZhan, 3, new[] { 4, 6, 9 });
         Assert.True(map.Locked);
         Assert.Equal(-1, map.PrizeID);
-        map.Socre = 7;
-        map.Socre = 5;
-        Assert.Equal(7, map.Socre);
+        map.Score = 7;
+        map.Score = 5;
+        Assert.Equal(7, map.Score);
         Assert.Equal(1, map.PrizeID);
-        map.Socre = 4;
+        map.Score = 4;
         Assert.Equal(1, new Map(7, 0, 7, GameMode.TiaoZhan, 3, new[] { 4, 6, 9 }).PrizeID);
-        map.Socre = 9;
+        map.Score = 9;
         Assert.Equal(2, map.PrizeID);
         Assert.Equal(-1, new Map(8, 0, 8, GameMode.TiaoZhan, 3, new[] { 4, 6, 9 }).PrizeID);
     }
@@ -115,20 +115,20 @@ public class WeaponTests
         var weapons = Singleton<WeaponManager>.Instance;
         Assert.Equal(9, weapons.weaponList.Count);
         Assert.Same(weapons.weaponList[0], weapons.CurrentWeapon);
-        Assert.Equal(WeaponStatus.WeaponEquiped, weapons.weaponList[0].WeaponStatu);
-        Assert.All(weapons.weaponList.Skip(1), w => Assert.Equal(WeaponStatus.WeaponLoced, w.WeaponStatu));
+        Assert.Equal(WeaponStatus.WeaponEquiped, weapons.weaponList[0].WeaponStatus);
+        Assert.All(weapons.weaponList.Skip(1), w => Assert.Equal(WeaponStatus.WeaponLoced, w.WeaponStatus));
         Assert.Equal(1000, weapons.weaponList[1].Price);
         Assert.Equal(3, weapons.weaponList[1].Power);
 
         weapons.weaponList[1].Locked = false;
-        Assert.Equal(WeaponStatus.WeaponUnlocked, weapons.weaponList[1].WeaponStatu);
+        Assert.Equal(WeaponStatus.WeaponUnlocked, weapons.weaponList[1].WeaponStatus);
         weapons.weaponList[0].Equiped = false;
         weapons.weaponList[1].Equiped = true;
 
         Fresh.Restart();
         weapons = Singleton<WeaponManager>.Instance;
         Assert.Same(weapons.weaponList[1], weapons.CurrentWeapon);
-        Assert.Single(weapons.weaponList, w => w.WeaponStatu == WeaponStatus.WeaponEquiped);
+        Assert.Single(weapons.weaponList, w => w.WeaponStatus == WeaponStatus.WeaponEquiped);
     }
 }
 

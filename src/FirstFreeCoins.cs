@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public class FristFreeCoins : MonoBehaviour
+public class FirstFreeCoins : MonoBehaviour
 {
     public Button btnGetFreeCoins10000;
     public Button btnCloseFreeCoin;
