@@ -44,7 +44,7 @@ public class OverArges
     public int score;
     public int[] scorePrize;
     public int coins;
-    public int numb;
+    public int starNum;
     public int wlp;
     public List<int> scoreList;     //挑战模式排行榜数据
 }

@@ -98,7 +98,7 @@ public class AxeMove : MonoBehaviour
         Gizmos.DrawSphere(transform.position, 0.05f);
     }
 
-    public void SetWin(float x,float y,float strength)
+    public void SetWind(float x,float y,float strength)
     {
         this.x = x;
         this.y = y;

@@ -78,9 +78,9 @@ public class GameCtrl : SystemCtrlBase<GameCtrl>, ISystemCtrl
     }
 
 
-    public void CreateWinVane(Vector3 rot,string strength)
+    public void CreateWindVane(Vector3 rot,string strength)
     {
-        m_UIViewGame.CreateWinVane(rot, strength);
+        m_UIViewGame.CreateWindVane(rot, strength);
     }
     
     public void SetLevelInfoforView()

@@ -101,7 +101,7 @@ public class GamePlay : MonoBehaviour
     /// <summary>
     /// 游戏开始时设置风向仪的朝向和强度
     /// </summary>
-    public void SetWinVane()
+    public void SetWindVane()
     {
         Vector3 eulerAngle;
         eulerAngle.x = eulerAngle.y = 0;
@@ -142,7 +142,7 @@ public class GamePlay : MonoBehaviour
         // wufeng only hides the vane; the wind still applies in Shoot.
         if (!wufeng)
         {
-            SystemCtrlBase<GameCtrl>.Instance.CreateWinVane(eulerAngle, strength.ToString("0.0"));
+            SystemCtrlBase<GameCtrl>.Instance.CreateWindVane(eulerAngle, strength.ToString("0.0"));
         }
     }
 
@@ -153,7 +153,7 @@ public class GamePlay : MonoBehaviour
         GameObject Axe = Instantiate(Axes[weaponid], m_Player.transform.position, m_Player.transform.rotation);
         // Wind is halved and cut by the current weapon's Power percent, whatever weaponid is.
         // Strength 0.8 and Power 50 give 0.2.
-        Axe.GetComponent<AxeMove>().SetWin(x, y, strength * 0.5f * (1 - Singleton<WeaponManager>.Instance.CurrentWeapon.Power / 100f));
+        Axe.GetComponent<AxeMove>().SetWind(x, y, strength * 0.5f * (1 - Singleton<WeaponManager>.Instance.CurrentWeapon.Power / 100f));
         m_Player.gameObject.SetActive(false);
         m_PlayerCamera.fieldOfView = 60;
         m_SpecialCamera.SetStartPoint(Axe.transform, m_SpecialCameraPoint.points[Random.Range(0, m_SpecialCameraPoint.points.Length)].position);

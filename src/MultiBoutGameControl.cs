@@ -164,7 +164,7 @@ public class MultiBoutGameControl : GameControl
     {
         startTimer = true;
         SystemCtrlBase<GameCtrl>.Instance.StartUpdateTimer();
-        m_GamePlay.SetWinVane();
+        m_GamePlay.SetWindVane();
         GamePlay.Instance.m_Player.SetWeaponById(Global.Instance.aiWeaponID);
         TouchMove.Instance.SetNotControl(SystemCtrlBase<GameCtrl>.Instance.NotCanControl);
         currentPlayerControl = false;
@@ -182,7 +182,7 @@ public class MultiBoutGameControl : GameControl
         SystemCtrlBase<GameCtrl>.Instance.StartUpdateTimer();
         GamePlay.Instance.m_Player.SetAiOrPlayer(false);
         GamePlay.Instance.m_Player.SetWeaponById(Singleton<WeaponManager>.Instance.CurrentWeapon.Id);
-        m_GamePlay.SetWinVane();
+        m_GamePlay.SetWindVane();
         currentPlayerControl = true;
         SystemCtrlBase<GameCtrl>.Instance.ShowBox(playerBlue, playerAxeId + "/" + 2, "You", Global.Instance.PlayerIcon);
         playerAxeId++;

@@ -8,7 +8,7 @@ public class SingleTiaoZhanGameControl : GameControl
     {
         SystemCtrlBase<GameCtrl>.Instance.SetLevelInfoforView();
         SystemCtrlBase<GameCtrl>.Instance.InitLevelInfo(currentScore, 0, Singleton<MapManager>.Instance.currentMap.AxeNum);
-        m_GamePlay.SetWinVane();
+        m_GamePlay.SetWindVane();
         TouchMove.Instance.SetControl(true);
         GamePlay.Instance.m_Player.SetWeaponById(Singleton<WeaponManager>.Instance.CurrentWeapon.Id);
     }
@@ -20,8 +20,8 @@ public class SingleTiaoZhanGameControl : GameControl
         }
         // Axes used so far. GamePlay.Shoot lowers axeNum before the hit arrives, so with AxeNum 5
         // the first hit shows 1.
-        int getScore = Singleton<MapManager>.Instance.currentMap.AxeNum - axeNum;
-        SystemCtrlBase<GameCtrl>.Instance.ShowScore(currentScore, score, getScore, Singleton<MapManager>.Instance.currentMap.AxeNum);
+        int usedAxeNum = Singleton<MapManager>.Instance.currentMap.AxeNum - axeNum;
+        SystemCtrlBase<GameCtrl>.Instance.ShowScore(currentScore, score, usedAxeNum, Singleton<MapManager>.Instance.currentMap.AxeNum);
 
     }
     public override void ShootEnd()
@@ -36,7 +36,7 @@ public class SingleTiaoZhanGameControl : GameControl
             }
             else
             {
-                m_GamePlay.SetWinVane();
+                m_GamePlay.SetWindVane();
             }
         }
         else
@@ -89,12 +89,12 @@ public class SingleTiaoZhanGameControl : GameControl
             coins = coins
         };
 
-        // numb counts thresholds reached, one star each. Passing [0] and [1] but not [2] gives 2.
+        // starNum counts thresholds reached, one star each. Passing [0] and [1] but not [2] gives 2.
         for (int i = 0; i < overArges.scorePrize.Length; i++)
         {
             if (overArges.score >= overArges.scorePrize[i])
             {
-                overArges.numb++;
+                overArges.starNum++;
             }
         }
 

@@ -142,28 +142,28 @@ public class UIViewGame : UIBase
     /// 刷新风向
     /// </summary>
     /// <param name="strength">风速</param>
-    public void CreateWinVane(Vector3 rot, string strength)
+    public void CreateWindVane(Vector3 rot, string strength)
     {
         // Only one wind vane exists at a time; the previous one is destroyed before the new one is
         // made.
-        if (currentWinGO)
+        if (currentWindVane)
         {
-            Destroy(currentWinGO);
+            Destroy(currentWindVane);
         }
 
-        currentWinGO = Instantiate(WindVane, transform);
+        currentWindVane = Instantiate(WindVane, transform);
 
         
         // The WindVane prefab must have children named "Vane" and "Text", or Find returns null
         // here.
-        Transform t = currentWinGO.transform.Find("Vane");
+        Transform t = currentWindVane.transform.Find("Vane");
         t.rotation = Quaternion.Euler(rot);
-        currentWinGO.transform.Find("Text").GetComponent<Text>().text = strength;
+        currentWindVane.transform.Find("Text").GetComponent<Text>().text = strength;
         // The vane starts below centre and slides to WindVanePos after a 1.8 s wait plus a 0.3 s
         // move.
-        currentWinGO.transform.localPosition = new Vector3(0, -300, 0);
+        currentWindVane.transform.localPosition = new Vector3(0, -300, 0);
 
-        StartCoroutine(MoveSomeThing(currentWinGO.transform, WindVanePos.position, 0.3f));
+        StartCoroutine(MoveSomeThing(currentWindVane.transform, WindVanePos.position, 0.3f));
     }
 
     public void ShowHand(Vector3 pos)
@@ -453,9 +453,9 @@ public class UIViewGame : UIBase
                 // Using the no-wind power-up also removes the displayed vane; with none in stock
                 // nothing changes.
                 Dispatch(ConstDefine.UsedWuFeng, null);
-                if (currentWinGO && GamePlay.Instance.wufeng)
+                if (currentWindVane && GamePlay.Instance.wufeng)
                 {
-                    Destroy(currentWinGO);
+                    Destroy(currentWindVane);
                 }
                 break;
             case "btnFangDa":
@@ -496,10 +496,10 @@ public class UIViewGame : UIBase
 
     private void DelayMove(Transform tran, float time, Vector3 endPos, float delayTime)
     {
-        StartCoroutine(Mo(tran, time, endPos, delayTime));
+        StartCoroutine(MoveAfterDelay(tran, time, endPos, delayTime));
     }
 
-    IEnumerator Mo(Transform tran, float time, Vector3 endPos, float delayTime)
+    IEnumerator MoveAfterDelay(Transform tran, float time, Vector3 endPos, float delayTime)
     {
         // Waits delayTime before starting the move and scale tween, which each last time seconds.
         yield return new WaitForSeconds(delayTime);
@@ -539,7 +539,7 @@ public class UIViewGame : UIBase
         t.DOMove(pos, time);
     }
 
-    GameObject currentWinGO;
+    GameObject currentWindVane;
     float max;
     private int playerid;
     public System.Action BoxHide;

@@ -39,7 +39,7 @@ public class UIViewNetGame : UIBase
     /// Frame counter that paces the coin spawns; it is only reset inside the spawn branches, never
     /// per match.
     /// </summary>
-    private int i;
+    private int spawnFrame;
     private bool showImg;
     private float waitTimer;
     private string aiName;
@@ -181,12 +181,12 @@ public class UIViewNetGame : UIBase
                 txtAwardCoins.text = ((int)Mathf.Lerp(0, AllCoins, timer)).ToString();
                 if (timer < 1)
                 {
-                    i++;
+                    spawnFrame++;
                     // Resetting to 1 rather than 0 makes a spawn every 4 frames after the first
                     // one at frame 5.
-                    if (i % 5 == 0)
+                    if (spawnFrame % 5 == 0)
                     {
-                        i = 1;
+                        spawnFrame = 1;
                         CreateOnceSpawnCoins(targetPos, rightPos.position, targetPos.position);
                         CreateOnceSpawnCoins(targetPos, leftPos.position, targetPos.position);
                     }
@@ -247,10 +247,10 @@ public class UIViewNetGame : UIBase
                     txtAwardCoins.text = ((int)Mathf.Lerp(AllCoins, 0, timer)).ToString();
                     if (timer < 1)
                     {
-                        i++;
-                        if (i % 5 == 0)
+                        spawnFrame++;
+                        if (spawnFrame % 5 == 0)
                         {
-                            i = 1;
+                            spawnFrame = 1;
                             CreateOnceSpawnCoins(txtPlayer0Coins.transform.parent,
                                 targetPos.position, imgPlayer0Icon.transform.position, true);
                         }
@@ -268,10 +268,10 @@ public class UIViewNetGame : UIBase
                     txtAwardCoins.text = ((int)Mathf.Lerp(AllCoins, 0, timer)).ToString();
                     if (timer < 1)
                     {
-                        i++;
-                        if (i % 5 == 0)
+                        spawnFrame++;
+                        if (spawnFrame % 5 == 0)
                         {
-                            i = 1;
+                            spawnFrame = 1;
                             CreateOnceSpawnCoins(txtPlayer1Coins.transform.parent,
                                 targetPos.position, imgPlayer1Icon.transform.position, true);
                         }
@@ -290,10 +290,10 @@ public class UIViewNetGame : UIBase
                     txtAwardCoins.text = ((int)Mathf.Lerp(AllCoins, 0, timer)).ToString();
                     if (timer < 1)
                     {
-                        i++;
-                        if (i % 5 == 0)
+                        spawnFrame++;
+                        if (spawnFrame % 5 == 0)
                         {
-                            i = 1;
+                            spawnFrame = 1;
                             CreateOnceSpawnCoins(txtPlayer1Coins.transform.parent,
                                 targetPos.position, imgPlayer1Icon.transform.position, true);
                             CreateOnceSpawnCoins(txtPlayer0Coins.transform.parent,

@@ -157,10 +157,10 @@ public class UIViewOver : UIBase
                 txtTargetScore0.text = overArges.scorePrize[0].ToString();
                 txtTargetScore1.text = overArges.scorePrize[1].ToString();
                 txtTargetScore2.text = overArges.scorePrize[2].ToString();
-                if (overArges.numb > 0)
+                if (overArges.starNum > 0)
                 {
-                    // numb is 1-based, so numb 1 shows scoreSprites[0]; zero hides the image.
-                    imgGetScore.sprite = scoreSprites[overArges.numb - 1];
+                    // starNum is 1-based, so starNum 1 shows scoreSprites[0]; zero hides the image.
+                    imgGetScore.sprite = scoreSprites[overArges.starNum - 1];
                 }
                 else
                 {
@@ -191,20 +191,20 @@ public class UIViewOver : UIBase
     /// </summary>
     private void ShowSettle()
     {
-        int i = 0;
+        int winId = 0;
         if (right > left)
         {
-            i = 1;
+            winId = 1;
         }
         else if (right < left)
         {
-            i = 0;
+            winId = 0;
         }
         else
         {
-            i = 2;
+            winId = 2;
         }
-        UIViewPlay.Instance.OpenNetView(i);
+        UIViewPlay.Instance.OpenNetView(winId);
     }
 
     private void GetLeftAndRight(int leftT, int rightT)

@@ -26,7 +26,7 @@ public class WeaponCtrl : SystemCtrlBase<WeaponCtrl>, ISystemCtrl
         m_UIViewWeapon = view;
         m_UIViewWeapon.gameObject.SetActive(false);
         // The view starts hidden and the list is built once here. OpenView only shows it.
-        ViewMapInit(WeaponManager.Instance.weaponList.Count);
+        ViewWeaponInit(WeaponManager.Instance.weaponList.Count);
     }
 
     public override void Dispose()
@@ -42,7 +42,7 @@ public class WeaponCtrl : SystemCtrlBase<WeaponCtrl>, ISystemCtrl
     }
 
     //初始化列表
-    private void ViewMapInit(int weaponCount)
+    private void ViewWeaponInit(int weaponCount)
     {
         m_UIViewWeapon.selectedWeapons = new List<SelectedWeapon>();
         GridLayoutGroup grid = m_UIViewWeapon.Content.GetComponent<GridLayoutGroup>();
