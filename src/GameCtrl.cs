@@ -19,7 +19,7 @@ public class GameCtrl : SystemCtrlBase<GameCtrl>, ISystemCtrl
         this.m_UIViewGame = view;
         // The view calls this back when its box closes, so touch control can be handed back to the
         // player.
-        m_UIViewGame.BoxHide = new System.Action(BoxHide);
+        m_UIViewGame.BoxHide = BoxHide;
         // Stock counts are pushed on SetView so the HUD is right before any power-up is used.
         m_UIViewGame.UpdateFangDaNum(Singleton<PlayerManager>.Instance.FangDa);
         m_UIViewGame.UpdateWuFeng(Singleton<PlayerManager>.Instance.WuWind);

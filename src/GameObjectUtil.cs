@@ -25,9 +25,9 @@ public static class GameObjectUtil
     }
     public static string TimeStr(this int i)
     {
-        int h = (int)i / 3600;
+        int h = i / 3600;
         int m = (i - 3600 *h) / 60;
-        int s = (int)i - 3600 * h - m * 60;
+        int s = i - 3600 * h - m * 60;
         return h.ToString("00") + ":" + m.ToString("00") + ":" + s.ToString("00");
     }
 }

@@ -50,8 +50,8 @@ public class InfoCtrl : SystemCtrlBase<InfoCtrl>, ISystemCtrl
             one = Singleton<MapManager>.Instance.GetOneNum,
             two = Singleton<MapManager>.Instance.GetTwoNum,
             three = Singleton<MapManager>.Instance.GetThreeNum,
-            des0 = string.Format("Classic matches won : {0}/{1}({2}%)", Singleton<PlayerManager>.Instance.DuiZhanWinNum, Singleton<PlayerManager>.Instance.DuiZhanNum, (Singleton<PlayerManager>.Instance.DuiZhanNum == 0 ? 0f : (float)Singleton<PlayerManager>.Instance.DuiZhanWinNum / (float)Singleton<PlayerManager>.Instance.DuiZhanNum * 100f).ToString("00")),
-            des1 = string.Format("Challenge mode won : {0}/{1}({2}%)", Singleton<MapManager>.Instance.CurrentMaxLevel, Singleton<MapManager>.Instance.mapList.Count, ((float)Singleton<MapManager>.Instance.CurrentMaxLevel / (float)Singleton<MapManager>.Instance.mapList.Count * 100f).ToString("00")),
+            des0 = string.Format("Classic matches won : {0}/{1}({2}%)", Singleton<PlayerManager>.Instance.DuiZhanWinNum, Singleton<PlayerManager>.Instance.DuiZhanNum, (Singleton<PlayerManager>.Instance.DuiZhanNum == 0 ? 0f : (float)Singleton<PlayerManager>.Instance.DuiZhanWinNum / Singleton<PlayerManager>.Instance.DuiZhanNum * 100f).ToString("00")),
+            des1 = string.Format("Challenge mode won : {0}/{1}({2}%)", Singleton<MapManager>.Instance.CurrentMaxLevel, Singleton<MapManager>.Instance.mapList.Count, ((float)Singleton<MapManager>.Instance.CurrentMaxLevel / Singleton<MapManager>.Instance.mapList.Count * 100f).ToString("00")),
         };
         m_UIViewPlayerInfo.ShowInfo(la);
     }

@@ -92,8 +92,7 @@ public class MenuCtrl : SystemCtrlBase<MenuCtrl>, ISystemCtrl
             // isAd marks this match as paid by video, so NetLoadScene skips the coin charge.
             SystemCtrlBase<NetGameCtrl>.Instance.isAd = true;
             // The payload must be LoadArges; it is stored for the versus screen and scene load.
-            LoadArges la = o as LoadArges;
-            SystemCtrlBase<NetGameCtrl>.Instance.la = la;
+            SystemCtrlBase<NetGameCtrl>.Instance.la = o as LoadArges;
             UIViewLogOn.Instance.OpenNetView();
         });
     }

@@ -242,7 +242,6 @@ public class UIViewGame : UIBase
             txtPlayer0Name.text = "You";
             txtPlayer1Name.text = player1Name;
             iconPlay0.sprite = player0Sp;
-            iconPlay0.sprite = player0Sp;
             iconPlay1.sprite = player1Sp;
         }
         else

@@ -256,7 +256,7 @@ public class UIViewMenu : UIBase
 
     void OnbtnSignClick()
     {
-        GameObject signGO = Instantiate(Sign, transform.parent);
+        Instantiate(Sign, transform.parent);
     }
 
     /// <summary>

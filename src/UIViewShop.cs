@@ -103,7 +103,7 @@ public class UIViewShop : UIBase
     /// </summary>
     private void OnbtnFreeClick()
     {
-        var go = Instantiate(FreeVideo, transform);
+        Instantiate(FreeVideo, transform);
     }
 
     public void UpdateIconAndName(Sprite icon, string str)

@@ -142,8 +142,7 @@ public class WeaponCtrl : SystemCtrlBase<WeaponCtrl>, ISystemCtrl
         int id = (int)o;
         // The purchase goes ahead only when GetCoins returns true. On false nothing changes apart
         // from the log line.
-        bool canbuy = PlayerManager.Instance.GetCoins(WeaponManager.Instance.weaponList[id].Price);
-        if (canbuy)
+        if (PlayerManager.Instance.GetCoins(WeaponManager.Instance.weaponList[id].Price))
         {
             WeaponManager.Instance.CurrentWeapon = WeaponManager.Instance.weaponList[id];
             WeaponManager.Instance.CurrentWeapon.Locked = false;
