@@ -100,10 +100,10 @@ public class PlayerController : MonoBehaviour
             }
 
 
-            // Eases toward the zoom target while held and back to 60 when released. f follows the
-            // actual field of view.
+            // Eases toward the zoom target while held and back to 60 when released. aimFactor
+            // follows the actual field of view.
             GamePlay.Instance.m_PlayerCamera.fieldOfView = Mathf.Lerp(GamePlay.Instance.m_PlayerCamera.fieldOfView, fieldOfView, Time.deltaTime);
-            UpdateF(GamePlay.Instance.m_PlayerCamera.fieldOfView);
+            UpdateAimFactor(GamePlay.Instance.m_PlayerCamera.fieldOfView);
             PlayerRotate(TouchMove.Instance.moveJoys.TouchedAxis.x, TouchMove.Instance.moveJoys.TouchedAxis.y);
             SystemCtrlBase<GameCtrl>.Instance.UpdateAimPos(timer);
 
@@ -158,8 +158,8 @@ public class PlayerController : MonoBehaviour
     }
     private void PlayerRotate(float x, float y)
     {
-        // f is fieldOfView * 0.01, so aiming slows as the view zooms: 0.6 at 60, 0.2 at 20.
-        rotationX += x * sensitivityX * f;
+        // aimFactor is fieldOfView * 0.01, so aiming slows as the view zooms: 0.6 at 60, 0.2 at 20.
+        rotationX += x * sensitivityX * aimFactor;
         rotationX = ClampAngle(rotationX, minimumX, maximumX);
 
         rotArrayX.Add(rotationX);
@@ -174,7 +174,7 @@ public class PlayerController : MonoBehaviour
             rotAverageX += rotArrayX[i];
         }
         rotAverageX /= rotArrayX.Count;
-        rotationY += y * sensitivityY * f;
+        rotationY += y * sensitivityY * aimFactor;
         rotationY = ClampAngle(rotationY, minimumY, maximumY);
         rotArrayY.Add(rotationY);
         if (rotArrayY.Count >= frameCounter)
@@ -196,7 +196,7 @@ public class PlayerController : MonoBehaviour
 
     }
 
-    private float f = 1;
+    private float aimFactor = 1;
 
 
     private bool playAudioBreath = true;
@@ -217,9 +217,9 @@ public class PlayerController : MonoBehaviour
 
     private float fieldOfView = 20;
 
-    public void UpdateF(float fieldOfView)
+    public void UpdateAimFactor(float fieldOfView)
     {
-        f = fieldOfView * 0.01f;
+        aimFactor = fieldOfView * 0.01f;
     }
 
     public void Recover()
