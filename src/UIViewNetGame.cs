@@ -232,7 +232,6 @@ public class UIViewNetGame : UIBase
                 Global.adNum++;
                 if (Global.adNum == 2)
                 {
-                    enabled = false;
                     Global.adNum = 0;
                     AppManager.LoadGame(() => Debug.Log("show"));
                 }
@@ -303,10 +302,8 @@ public class UIViewNetGame : UIBase
                     else
                     {
                         btnAgain.gameObject.SetActive(true);
-                        {
-                            if (btnGetFree)
-                                btnGetFree.gameObject.SetActive(true);
-                        }
+                        if (btnGetFree)
+                            btnGetFree.gameObject.SetActive(true);
                     }
                 }
             }
